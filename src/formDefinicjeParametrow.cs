@@ -47,6 +47,7 @@ namespace RozszerzenieGT
         public formDefinicjeParametrow()
         {
             //! Inicjalizacja komponentów.
+            _resizing = true;
             InitializeComponent();
 
             //! Ustawienie indeksu (tag) kolumnom listy w celu ich zmiany dostosowywania szerokości.
@@ -54,9 +55,11 @@ namespace RozszerzenieGT
             foreach (ColumnHeader column in list.Columns)
             {
                 // Each column's Tag holds its share of the list width as a float. The resize
-                // handler casts Tag to float, so this must run before any Resize can fire.
+                // handler casts Tag to float, so _resizing keeps it out until this has run: AutoScale
+                // resizes the list inside InitializeComponent.
                 column.Tag = (float)column.Width / (float)list.Width;
             }
+            _resizing = false;
 
             //! Inicjalizacja odwzorowania kolumn.
             listViewDefinicjeParametrow_Resize(list, EventArgs.Empty);
@@ -336,6 +339,17 @@ namespace RozszerzenieGT
             {
                 item.Selected = true;
             }
+        }
+        protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+        {
+            // Mono passes no shortcut key to a ContextMenuStrip, so Ctrl+A of "Zaznacz wszystko" is
+            // handled here while the list has the focus.
+            if (keyData == menuItemZaznaczWszystko.ShortcutKeys && listViewDefinicjeParametrow.Focused)
+            {
+                menuItemZaznaczWszystko.PerformClick();
+                return true;
+            }
+            return base.ProcessCmdKey(ref msg, keyData);
         }
 
         private void listViewDefinicjeParametrow_Resize(object sender, EventArgs e)
