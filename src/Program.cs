@@ -1,7 +1,6 @@
 using System;
 using System.Configuration;
 using System.Data.SqlClient;
-using System.Windows.Forms;
 
 namespace RozszerzenieGT
 {
@@ -11,9 +10,6 @@ namespace RozszerzenieGT
         [STAThread]
         static void Main(string[] args)
         {
-            Application.EnableVisualStyles();
-            Application.SetCompatibleTextRenderingDefault(false);
-
             using (SqlConnection connection = new SqlConnection(ConfigurationManager.ConnectionStrings["RozszerzenieGT"].ConnectionString))
             {
                 connection.Open();
