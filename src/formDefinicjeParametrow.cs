@@ -388,8 +388,11 @@ namespace RozszerzenieGT
             ColumnHeader column = list.Columns[e.ColumnIndex];
             // Records the dragged width as a fraction of the list width, so the next resize keeps
             // it. Example: 140 px in a 574 px list gives about 0.244, and at 820 px that column
-            // becomes about 200 px.
-            column.Tag = (float)e.NewWidth / (float)list.Width;
+            // becomes about 200 px. Widths that the resize handler sets keep the stored fraction.
+            if (!_resizing)
+            {
+                column.Tag = (float)e.NewWidth / (float)list.Width;
+            }
         }
         #endregion
     }
