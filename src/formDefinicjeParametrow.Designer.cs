@@ -320,7 +320,7 @@ namespace RozszerzenieGT
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "Definicje parametrów filtrów i list użytkownika";
-            this.Load += new System.EventHandler(this.DefinicjeParametrowListForm_Load);
+            this.Load += new System.EventHandler(this.formDefinicjeParametrow_Load);
             this.panelForm.ResumeLayout(false);
             this.contextMenuDefinicjeParametrow.ResumeLayout(false);
             this.panelOperacje.ResumeLayout(false);

@@ -67,7 +67,7 @@ namespace RozszerzenieGT
         #endregion
 
         #region Moduł i metody zdarzeń komponentów
-        private void DefinicjeParametrowListForm_Load(object sender, EventArgs e)
+        private void formDefinicjeParametrow_Load(object sender, EventArgs e)
         {
             //! Ustala ikonę formularza na ikonę programu głównego.
             if (Owner != null)
