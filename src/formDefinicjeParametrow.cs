@@ -94,36 +94,36 @@ namespace RozszerzenieGT
 
                     try
                     {
-                        Font fontBold = new Font("Wingdings", 10.5F);
+                        Font fontWingdings = new Font("Wingdings", 10.5F);
                         while (dr.Read())
                         {
-                            string s0 = dr["Section"].ToString();
-                            string s1 = s0;
+                            string section = dr["Section"].ToString();
+                            string text = section;
 
                             //! Pobranie nazwy środowiska ewidencji ze słownika zestaw ewidencji (zst__Ewid).
-                            int p = s0.IndexOf('#');
+                            int p = section.IndexOf('#');
                             if (p != -1)
                             {
                                 // Section names may end in '#' and a number, read as a zst__Ewid
                                 // id. Example: "Dok#12" looks up the name for id 12 and is shown
                                 // as "Dok." plus that name. A non-numeric suffix throws
                                 // FormatException, and nothing in this method catches it.
-                                int zstId = Int32.Parse(s0.Substring(p + 1, s0.Length - p - 1));
+                                int zstId = Int32.Parse(section.Substring(p + 1, section.Length - p - 1));
                                 cmd_zstEwidSelNazwa.Parameters["@zst_Id"].Value = zstId;
                                 // If no row matches, ExecuteScalar returns null and the name part
                                 // stays empty. A DBNull value would make this cast throw.
                                 string nazwa = (string)cmd_zstEwidSelNazwa.ExecuteScalar();
 
-                                s1 = s0.Substring(0, p) + "." + nazwa;
+                                text = section.Substring(0, p) + "." + nazwa;
                             }
 
-                            ListViewItem item = listViewDefinicjeParametrow.Items.Add(s1);
+                            ListViewItem item = listViewDefinicjeParametrow.Items.Add(text);
                             item.UseItemStyleForSubItems = false;
                             item.Name = "Section";
                             // Tag keeps the raw section name from the database. The delete
                             // commands use this value, not the displayed text, which may contain
                             // the looked-up name.
-                            item.Tag = s0;
+                            item.Tag = section;
 
                             ListViewItem.ListViewSubItem subItem;
 
@@ -133,7 +133,7 @@ namespace RozszerzenieGT
                             // subitems only.
                             subItem = item.SubItems.Add(filter ? "ü" : "");
                             subItem.Name = "Filter";
-                            subItem.Font = fontBold;
+                            subItem.Font = fontWingdings;
                             // The subitem Tag holds the boxed bool flag. UsunParametry compares it
                             // with true or false, so it must stay a bool.
                             subItem.Tag = filter;
@@ -141,7 +141,7 @@ namespace RozszerzenieGT
                             bool grid = Convert.ToBoolean(dr["Grid"]);
                             subItem = item.SubItems.Add(grid ? "ü" : "");
                             subItem.Name = "Grid";
-                            subItem.Font = fontBold;
+                            subItem.Font = fontWingdings;
                             subItem.Tag = grid;
                         }
                     }
