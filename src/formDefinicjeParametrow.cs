@@ -57,7 +57,7 @@ namespace RozszerzenieGT
                 // Each column's Tag holds its share of the list width as a float. The resize
                 // handler casts Tag to float, so _resizing keeps it out until this has run: AutoScale
                 // resizes the list inside InitializeComponent.
-                column.Tag = (float)column.Width / (float)list.Width;
+                column.Tag = (float)column.Width / list.Width;
             }
             _resizing = false;
 
@@ -198,7 +198,7 @@ namespace RozszerzenieGT
             s += parametryFiltrow ? "filtrów" : "";
             // Adds " i " only when both kinds are chosen. Example: (true, true) builds
             // "...parametry filtrów i list użytkownika ?".
-            s += parametryFiltrow && parametryList != false ? " i " : "";
+            s += parametryFiltrow && parametryList ? " i " : "";
             s += parametryList ? "list" : "";
             s += " użytkownika ?";
             DialogResult result = MessageBox.Show(s, Text, MessageBoxButtons.YesNo, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button2);
@@ -368,7 +368,7 @@ namespace RozszerzenieGT
                     // Column width is the list width times the stored fraction. Example: 350 px at
                     // 574 px gives about 0.61, so a 700 px list makes the column about 426 px
                     // wide.
-                    column.Width = (int)((float)list.Width * (float)column.Tag);
+                    column.Width = (int)(list.Width * (float)column.Tag);
                 }
 
                 this._resizing = false;
@@ -376,8 +376,6 @@ namespace RozszerzenieGT
         }
         private void listViewDefinicjeParametrow_ColumnWidthChanged(object sender, ColumnWidthChangedEventArgs e)
         {
-            ListView list = (ListView)sender;
-
             if (!_resizing)
             {
             }
@@ -391,7 +389,7 @@ namespace RozszerzenieGT
             // becomes about 200 px. Widths that the resize handler sets keep the stored fraction.
             if (!_resizing)
             {
-                column.Tag = (float)e.NewWidth / (float)list.Width;
+                column.Tag = (float)e.NewWidth / list.Width;
             }
         }
         #endregion
